@@ -391,8 +391,10 @@ namespace OpenHalt
 			int totalTimeInSecs = (int)hoursUpDown.Value*3600
 				+ (int)minutesUpDown.Value*60 + (int)secondsUpDown.Value;
 			// Example: 1 h, 5 min, 30 s gives 3600 + 300 + 30 = 3930; the largest possible value
-			// is 89999. A zero delay adds no -t switch.
-			if ( ! (totalTimeInSecs == 0) ) cmd += (" -t " + totalTimeInSecs);			
+			// is 89999. A zero delay adds no -t switch, and neither do log-off and abort, which
+			// take none.
+			if ( ! (totalTimeInSecs == 0) && ( shutDownRadioButton.Checked || rebootRadioButton.Checked ) )
+				cmd += (" -t " + totalTimeInSecs);			
 			
 			// Comment:
 			if ( ! messageTextBox.Text.Equals("") ) 
@@ -410,6 +412,7 @@ namespace OpenHalt
 			Process process = new Process();
 			process.StartInfo = startInfo; 
 			process.Start();
+			process.Dispose();
 		}
 
 	}

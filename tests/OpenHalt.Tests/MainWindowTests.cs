@@ -77,12 +77,15 @@ namespace OpenHalt
 			using (MainWindow window = new MainWindow())
 			{
 				window.Show();
-				Find<NumericUpDown>(window, "minutesUpDown").Value = 0;
+				// Log-off and abort take no delay, even with the default 5 minutes left set.
 				Find<RadioButton>(window, "abortRadioButton").Checked = true;
 				Assert.Equal(new[] { "-a" }, SetTimer(window));
 				Find<CheckBox>(window, "computerCheckBox").Checked = true;
 				Find<RadioButton>(window, "userLogOffRadioButton").Checked = true;
 				Assert.Equal(new[] { "-l" }, SetTimer(window));
+				Find<RadioButton>(window, "shutDownRadioButton").Checked = true;
+				Find<NumericUpDown>(window, "minutesUpDown").Value = 0;
+				Assert.Equal(new[] { "-s" }, SetTimer(window));
 			}
 		}
 
