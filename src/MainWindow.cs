@@ -39,7 +39,7 @@ namespace OpenHalt
 		/// <summary>
 		/// Maintains an instance of the info window.
 		/// </summary>
-		private InfoWindow i;
+		private InfoWindow infoWindow;
 		
 		/// <summary>
 		/// Required designer variable.
@@ -335,8 +335,8 @@ namespace OpenHalt
 		private void infoButton_Click(object sender, System.EventArgs e)
 		{
 			// Created once and reused, since InfoWindow only hides itself on OK.
-			if (i == null) i = new InfoWindow();
-			i.Visible = true;
+			if (infoWindow == null) infoWindow = new InfoWindow();
+			infoWindow.Visible = true;
 		}
 
 		private void userLogOffRadioButton_CheckedChanged(object sender, System.EventArgs e)
